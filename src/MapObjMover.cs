@@ -251,7 +251,7 @@ public class MapObjMover {
             }
         }
         transform.position = transform.position + dirVec;
-        moving = true;
+        moving = dirVec.magnitude > 0;
         // The unit is in shadow whenever its new position is not highlighted on the radar.
         isInShadow = !radar.checkMapPointIsHighlighted(transform.position);
     }

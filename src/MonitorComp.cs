@@ -67,6 +67,7 @@ public class MonitorComp : BaseComp {
             return;
         }
         base.OnMouseExit();
+        currentRowId = -1;
         SystemMenu.getInstance().setMouseRow(-1);
     }
     public override void OnMouseDown(){
@@ -178,6 +179,7 @@ public class MonitorComp : BaseComp {
 
         Vector3 vecMouseFromCenter = Input.mousePosition-centerScr;
         vecMouseFromCenter.x = 0;
+        vecMouseFromCenter.z = 0;
         float screenYpos = vecMouseFromCenter.magnitude;
 
         // Dividing by 95% of the height stretches rows slightly; e.g. 100 px down on 200 px gives

@@ -42,9 +42,9 @@ public class MovementLeverComp : BaseComp {
 
     private void updateValue(){
         if(rot != defaultValue){
-            // Multiplies toward zero each step, e.g. 30 becomes 3 then 0.3 with 0.1; it only
-            // settles where the value reaches defaultValue exactly.
-            rot *= springBackForce;
+            // Shrinks the distance to defaultValue each step, e.g. 30 becomes 12 then 10.2 with
+            // defaultValue 10 and 0.1; it settles once the value reaches defaultValue exactly.
+            rot = defaultValue + (rot - defaultValue) * springBackForce;
         }else{
             updated = false;
         }
