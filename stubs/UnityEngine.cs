@@ -17,9 +17,9 @@ public class Object {
         return GameObject.scene.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().ToArray();
     }
 
-    /// <summary>The GameObject (or the component's GameObject) leaves the scene.</summary>
+    /// <summary>The GameObject leaves the scene.</summary>
     public static void Destroy(Object obj){
-        GameObject.scene.Remove(obj as GameObject ?? ((Component)obj).gameObject);
+        GameObject.scene.Remove((GameObject)obj);
     }
 }
 
