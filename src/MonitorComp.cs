@@ -157,9 +157,9 @@ public class MonitorComp : BaseComp {
         if(!game.isMouseClickEnabled()){
             return;
         }
-        int wth = 0;
+        int width = 0;
         int height = 0;
-        computer.getBufferRenderSize(bufferId, ref wth, ref height);
+        computer.getBufferRenderSize(bufferId, ref width, ref height);
 
         BoxCollider box = GetComponent<BoxCollider>();
         Vector3 center = box.bounds.center;
@@ -168,24 +168,24 @@ public class MonitorComp : BaseComp {
         Vector3 down = center;
         down.y -= box.bounds.extents.y;
 
-        Vector3 centerScr = camera.WorldToScreenPoint(up);
-        Vector3 vec = camera.WorldToScreenPoint(down) - centerScr;
+        Vector3 topScr = camera.WorldToScreenPoint(up);
+        Vector3 vec = camera.WorldToScreenPoint(down) - topScr;
         vec.x = 0;
-        float magnitude = vec.magnitude;
+        float screenHeight = vec.magnitude;
         // Row height in pixels; e.g. 200 px over 20 rows gives 10 px, so the top 1 px margin is
         // skipped.
-        float widthRow = magnitude/height;
-        float shortScreenSize = widthRow*0.1f;
+        float rowHeight = screenHeight/height;
+        float topMargin = rowHeight*0.1f;
 
-        Vector3 vecMouseFromCenter = Input.mousePosition-centerScr;
-        vecMouseFromCenter.x = 0;
-        vecMouseFromCenter.z = 0;
-        float screenYpos = vecMouseFromCenter.magnitude;
+        Vector3 vecMouseFromTop = Input.mousePosition-topScr;
+        vecMouseFromTop.x = 0;
+        vecMouseFromTop.z = 0;
+        float screenYpos = vecMouseFromTop.magnitude;
 
         // Dividing by 95% of the height stretches rows slightly; e.g. 100 px down on 200 px gives
         // (100-1)/190 = 0.52, row 10 of 20.
-        float posOnEdge = (screenYpos - shortScreenSize)/(magnitude*0.95f);
-        int row = (int)(height*posOnEdge);
+        float posOnScreen = (screenYpos - topMargin)/(screenHeight*0.95f);
+        int row = (int)(height*posOnScreen);
 
         // Rows outside 0..height-1 are ignored and the last valid row is kept.
         if(row != currentRowId && row > -1 && row < height){
