@@ -90,9 +90,9 @@ public class MovementLeverComp : BaseComp {
         if(rotAxis == 0){
             leverTrn.localEulerAngles = new Vector3(rot,0,0);
         }else if(rotAxis == 1){
-            leverTrn.localEulerAngles = new Vector3(0,rot,0);;
+            leverTrn.localEulerAngles = new Vector3(0,rot,0);
         }else{
-            leverTrn.localEulerAngles = new Vector3(0,0,rot);;
+            leverTrn.localEulerAngles = new Vector3(0,0,rot);
         }
         updated = false;
         if(optionalBreakTrn != null){
