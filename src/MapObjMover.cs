@@ -48,10 +48,9 @@ public class MapObjMover {
 
         this.landShip = LandShip.getInstance();
 
-        float deg2Rad = Mathf.Deg2Rad;
         targetDirAngle = Random.Range(0f,360f);
-        float x = (float)System.Math.Cos(targetDirAngle*deg2Rad);
-        float y = (float)System.Math.Sin(targetDirAngle*deg2Rad);
+        float x = (float)System.Math.Cos(targetDirAngle*Mathf.Deg2Rad);
+        float y = (float)System.Math.Sin(targetDirAngle*Mathf.Deg2Rad);
         dirVec.x = x;
         dirVec.y = y;
         targetDirVec = dirVec;
@@ -104,9 +103,8 @@ public class MapObjMover {
         }else if(targetDirAngle < 0){
             angleIncr = 36;
         }
-        float deg2Rad = Mathf.Deg2Rad;
-        float x = (float)System.Math.Cos(targetDirAngle*deg2Rad);
-        float y = (float)System.Math.Sin(targetDirAngle*deg2Rad);
+        float x = (float)System.Math.Cos(targetDirAngle*Mathf.Deg2Rad);
+        float y = (float)System.Math.Sin(targetDirAngle*Mathf.Deg2Rad);
         Vector3 newDir = new Vector3(x,y,0);
         RaycastHit hit2;
         // If the new heading is blocked within lookAheadDist, directionProcessingDone stays false

@@ -16,18 +16,15 @@ public class PhysComp : MonoBehaviour {
 	/// empty list throws.
 	/// </summary>
 	public void changeObject(){
-		int i;
-		for(i=0; i<randomVisibility.Count; i++){
+		for(int i=0; i<randomVisibility.Count; i++){
 			randomVisibility[i].SetActive(false);
 		}
-		int id;
 		if(GameManager.gameData.decoObjId == -1){
-			id = Random.Range(0,randomVisibility.Count);
+			int id = Random.Range(0,randomVisibility.Count);
 			randomVisibility[id].SetActive(true);
 			GameManager.gameData.decoObjId = id;
 		}else{
-			int objId = GameManager.gameData.decoObjId;
-			randomVisibility[objId].SetActive(true);
+			randomVisibility[GameManager.gameData.decoObjId].SetActive(true);
 		}
 	}
 
