@@ -1,5 +1,5 @@
 // Plays the engine's part: builds a small scene in code, sends Awake, steps FixedUpdate and
-// sends the mouse events, and prints what each job did.
+// sends the mouse events, and prints what each part did.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
